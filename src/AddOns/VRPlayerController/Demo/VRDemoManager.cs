@@ -74,7 +74,7 @@ namespace Opsive.UltimateCharacterController.AddOns.VR.Demo
                     for (int i = 0; i < itemPickups.Length; ++i) {
                         itemPickups[i].PickupOnTriggerEnter = true;
                     }
-                    FindObjectOfType<CameraController>().GetViewType<Camera.ViewTypes.FirstPersonVR>().ParentItemsVRCamera = true;
+                    FindObjectOfType<CameraController>().GetViewType<VR.Camera.ViewTypes.FirstPersonVR>().ParentItemsVRCamera = true;
                 }
 
                 var katanaPickup = GameObject.Find(spawnCharacter == SpawnCharacter.ThirdPerson ? "FirstPersonKatanaPickup" : "ThirdPersonKatanaPickup");

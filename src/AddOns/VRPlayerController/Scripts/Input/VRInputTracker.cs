@@ -1,0 +1,22 @@
+namespace Opsive.UltimateCharacterController.AddOns.VR.Input
+{
+    using UnityEngine;
+    using UnityEngine.XR;
+    using System.Collections.Generic;
+
+    /// <summary>Tracks the VR devices.</summary>
+    public static class VRInputTracker
+    {
+        /// <summary>Recenters the tracking of every XR input subsystem.</summary>
+        public static bool TryRecenter()
+        {
+            var subsystems = new List<XRInputSubsystem>();
+            SubsystemManager.GetInstances(subsystems);
+            var recentered = false;
+            for (int i = 0; i < subsystems.Count; ++i) {
+                recentered |= subsystems[i].TryRecenter();
+            }
+            return recentered;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Opsive.UltimateCharacterController.Character.Abilities
+{
+    /// <summary>An action that the character can perform, started and stopped by the UltimateCharacterLocomotion.</summary>
+    public abstract class Ability
+    {
+        private bool m_IsActive;
+
+        public bool IsActive { get { return m_IsActive; } internal set { m_IsActive = value; } }
+    }
+}
