@@ -32,7 +32,7 @@ namespace Example
                 scene.FreeMovementSwitcher.Teleport(toFreeMovement);
                 Console.WriteLine($"Teleport, free movement {toFreeMovement}: at {player.transform.position.Value}, collider height {collider.height}");
             }
-            Input.Press(KeyCode.Escape);
+            Input.Press("Escape");
             Engine.Frame();
             Gaze(scene, 60);
             Console.WriteLine(quit ? "Quit: the application quits" : "Quit was not pressed");
