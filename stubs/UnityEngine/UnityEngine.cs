@@ -20,15 +20,17 @@ namespace UnityEngine
 
         public static void NewScene()
         {
-            foreach (var gameObject in s_Scene.ToArray()) { Object.Destroy(gameObject); }
+            foreach (var gameObject in s_Scene.Where(gameObject => gameObject.transform.parent == null).ToArray()) { Object.Destroy(gameObject); }
             s_Loaded = false;
             Input.s_Axes.Clear();
         }
 
         public static void Frame()
         {
-            s_Loaded = true;
-            foreach (var behaviour in Behaviours()) { behaviour.Refresh(); }
+            if (!s_Loaded) {
+                s_Loaded = true;
+                foreach (var behaviour in Behaviours()) { behaviour.Refresh(); }
+            }
             foreach (var behaviour in Behaviours().Where(behaviour => behaviour.m_Live && !behaviour.m_Started)) {
                 behaviour.m_Started = true;
                 behaviour.Send("Start");
