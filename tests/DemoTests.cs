@@ -136,11 +136,14 @@ public class DemoTests
             Assert.Null(EventSystem.current.currentSelectedGameObject);
         }
         scene.EyeRaycast.enabled = true;
-        scene.Look(210);
-        Input.SetAxis("Right Index Trigger", 1);
-        Engine.Frame();
+        // One click a press, on the button gazed at.
+        foreach (var yaw in new[] { 180, 210, 180 }) {
+            scene.Look(yaw);
+            Engine.Frame();
+            Input.SetAxis("Right Index Trigger", 1);
+        }
         Assert.Equal(DemoScene.ActiveColor, scene.MovementButtons[3].colors.normalColor);
-        Assert.Null(EventSystem.current.currentSelectedGameObject);
+        Assert.Same(scene.MovementButtons[2].gameObject, EventSystem.current.currentSelectedGameObject);
     }
 
     [Fact]

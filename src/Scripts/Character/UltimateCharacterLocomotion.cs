@@ -22,13 +22,13 @@ namespace Opsive.UltimateCharacterController.Character
             ability.IsActive = true;
         }
 
-        /// <summary>Stops the ability; every ability here can stop, forced or not.</summary>
+        /// <summary>Stops the ability.</summary>
         public void TryStopAbility(Ability ability, bool force)
         {
             ability.IsActive = false;
         }
 
-        /// <summary>Moves and turns the character; it has no animator to snap.</summary>
+        /// <summary>Moves and turns the character.</summary>
         public void SetPositionAndRotation(Vector3 position, Quaternion rotation, bool snapAnimator)
         {
             transform.SetPositionAndRotation(position, rotation);

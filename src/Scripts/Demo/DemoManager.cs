@@ -17,7 +17,7 @@ namespace Opsive.UltimateCharacterController.Demo
         /// <summary>Returns the namespace path of the specified view type.</summary>
         protected abstract string GetViewTypeFullName(bool firstPersonPerspective);
 
-        /// <summary>Switches the character on and attaches it to the camera. The VR demo neither selects the perspective here nor teleports.</summary>
+        /// <summary>Switches the character on and attaches it to the camera; the VR demo sets neither flag.</summary>
         protected void InitializeCharacter(GameObject character, bool selectStartingPerspective, bool teleport)
         {
             m_Character = character;
@@ -25,7 +25,7 @@ namespace Opsive.UltimateCharacterController.Demo
             FindObjectOfType<CameraController>().SetCharacter(m_Character);
         }
 
-        /// <summary>Sets the camera's view type for the first or third person perspective, without a teleport in the VR demo.</summary>
+        /// <summary>Sets the camera's view type for the first or third person perspective.</summary>
         protected void SelectStartingPerspective(bool firstPersonPerspective, bool teleport)
         {
             FindObjectOfType<CameraController>().SetViewType(GetViewTypeFullName(firstPersonPerspective));

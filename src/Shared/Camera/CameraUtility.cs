@@ -6,7 +6,7 @@ namespace Opsive.Shared.Camera
     /// <summary>Finds the camera of a character.</summary>
     public static class CameraUtility
     {
-        /// <summary>Returns the camera whose CameraController follows the character (any one for null), or null when there is none.</summary>
+        /// <summary>Returns the camera that follows the character (any one for null), or null.</summary>
         public static UnityEngine.Camera FindCamera(GameObject character)
         {
             var cameraControllers = Object.FindObjectsOfType<CameraController>();

@@ -45,8 +45,7 @@ namespace Opsive.Shared.Events
         /// <summary>Returns the stored handlers of the event, adding an empty list the first time.</summary>
         private static List<Delegate> GetHandlers(object obj, string eventName)
         {
-            List<Delegate> handlers;
-            if (!s_Handlers.TryGetValue((obj, eventName), out handlers)) {
+            if (!s_Handlers.TryGetValue((obj, eventName), out var handlers)) {
                 handlers = new List<Delegate>();
                 s_Handlers.Add((obj, eventName), handlers);
             }

@@ -12,6 +12,7 @@ namespace Opsive.UltimateCharacterController.AddOns.VR.Demo
         private Transform m_Transform;
         private int m_UILayer;
         private Button m_Button;
+        private bool m_Pressed;
 
         /// <summary>
         /// Initialize the default values.
@@ -28,14 +29,15 @@ namespace Opsive.UltimateCharacterController.AddOns.VR.Demo
         private void Update()
         {
             var hit = new RaycastHit();
+            var pressed = Input.GetAxisRaw("Right Index Trigger") == 1 || Input.GetAxisRaw("Left Index Trigger") == 1;
             if (Physics.Raycast(m_Transform.position, m_Transform.forward, out hit, 10, 1 << m_UILayer, QueryTriggerInteraction.Ignore)) {
-                if (m_Button == null) {
+                if (m_Button == null || m_Button.transform != hit.transform) {
                     m_Button = hit.transform.GetComponent<Button>();
                     if (m_Button != null) {
                         EventSystem.current.SetSelectedGameObject(m_Button.gameObject);
                     }
                 }
-                if (m_Button != null && (Input.GetAxisRaw("Right Index Trigger") == 1 || Input.GetAxisRaw("Left Index Trigger") == 1)) {
+                if (m_Button != null && pressed && !m_Pressed) {
                     // Simulate the press of the button.
                     m_Button.onClick.Invoke();
                     EventSystem.current.SetSelectedGameObject(null);
@@ -45,6 +47,7 @@ namespace Opsive.UltimateCharacterController.AddOns.VR.Demo
                 EventSystem.current.SetSelectedGameObject(null);
                 m_Button = null;
             }
+            m_Pressed = pressed;
         }
 
         /// <summary>

@@ -1,6 +1,6 @@
 namespace Opsive.UltimateCharacterController.Character.Abilities
 {
-    /// <summary>An action that the character can perform, started and stopped by the UltimateCharacterLocomotion.</summary>
+    /// <summary>An action that the character can perform.</summary>
     public abstract class Ability
     {
         private bool m_IsActive;
