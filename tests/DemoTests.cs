@@ -136,13 +136,16 @@ public class DemoTests
             Assert.Null(EventSystem.current.currentSelectedGameObject);
         }
         scene.EyeRaycast.enabled = true;
-        // One click a press, on the button gazed at.
-        foreach (var yaw in new[] { 180, 210, 180 }) {
-            scene.Look(yaw);
-            Engine.Frame();
-            Input.SetAxis("Right Index Trigger", 1);
-        }
+        scene.Look(180);
+        Engine.Frame();
+        scene.Look(210);
+        Input.SetAxis("Right Index Trigger", 1);
+        Engine.Frame();
         Assert.Equal(DemoScene.ActiveColor, scene.MovementButtons[3].colors.normalColor);
+        Assert.Null(EventSystem.current.currentSelectedGameObject);
+        // Still held: selected, not clicked.
+        scene.Look(180);
+        Engine.Frame();
         Assert.Same(scene.MovementButtons[2].gameObject, EventSystem.current.currentSelectedGameObject);
     }
 

@@ -49,7 +49,6 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
         public static T[] FindObjectsOfType<T>(bool includeInactive = false) where T : Object => Engine.s_Scene.Where(gameObject => includeInactive || gameObject.activeInHierarchy).SelectMany(gameObject => gameObject.m_Components).OfType<T>().ToArray();
 
-        // Destroys a GameObject with its children.
         public static void Destroy(Object obj)
         {
             foreach (var component in ((GameObject)obj).GetComponentsInChildren<Component>(true)) {
@@ -117,7 +116,7 @@ namespace UnityEngine
 
         public bool enabled { get => m_Enabled; set { m_Enabled = value; Refresh(); } }
 
-        // Awake the first time the GameObject is active in a loaded scene, then OnEnable or OnDisable when the behaviour goes live or stops.
+        // Awake once the GameObject is active in a loaded scene, then OnEnable or OnDisable as the behaviour goes live or stops.
         internal void Refresh()
         {
             if (!Engine.s_Loaded) { return; }

@@ -42,7 +42,7 @@ namespace Opsive.Shared.Events
             }
         }
 
-        /// <summary>Returns the stored handlers of the event, adding an empty list the first time.</summary>
+        /// <summary>Returns the event's handlers, adding an empty list the first time.</summary>
         private static List<Delegate> GetHandlers(object obj, string eventName)
         {
             if (!s_Handlers.TryGetValue((obj, eventName), out var handlers)) {
