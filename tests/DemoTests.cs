@@ -11,7 +11,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The jobs of ../shared/JOBS.md, played from the example's scene.
+// Plays each demo script in the example's scene.
 public class DemoTests
 {
     private List<string> states = new List<string>();
