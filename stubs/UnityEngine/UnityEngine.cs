@@ -1,10 +1,10 @@
 // A plain stand-in for the Unity engine, not a copy of it: only the members that src/ and the example call.
 // Calls that only the stand-in has, made by the host in Unity's place:
-//   Engine.NewScene()               destroys the last scene (OnDestroy), starts an empty one
-//   Engine.Frame()                  loads the scene the first time (Awake, OnEnable), then runs Start and Update
-//   Input.SetAxis(name, value)      sets an axis
-//   Input.Press(keyOrButton)        a KeyCode or button name is down for the next frame
-//   SubsystemManager.Add(subsystem) adds an XR device
+// Engine.NewScene(): destroys the last scene (OnDestroy), starts an empty one
+// Engine.Frame(): loads the scene the first time (Awake, OnEnable), then runs Start and Update
+// Input.SetAxis(name, value): sets an axis
+// Input.Press(keyOrButton): a KeyCode or button name is down for the next frame
+// SubsystemManager.Add(subsystem): adds an XR device
 namespace UnityEngine
 {
     using System;

@@ -8,15 +8,13 @@ namespace Opsive.UltimateCharacterController.AddOns.VR.Input
     public static class VRInputTracker
     {
         /// <summary>Recenters the tracking of every XR input subsystem.</summary>
-        public static bool TryRecenter()
+        public static void TryRecenter()
         {
             var subsystems = new List<XRInputSubsystem>();
             SubsystemManager.GetInstances(subsystems);
-            var recentered = false;
             for (int i = 0; i < subsystems.Count; ++i) {
-                recentered |= subsystems[i].TryRecenter();
+                subsystems[i].TryRecenter();
             }
-            return recentered;
         }
     }
 }
