@@ -1,4 +1,5 @@
 using Example;
+using Opsive.Shared.Events;
 using Opsive.Shared.StateSystem;
 using Opsive.UltimateCharacterController.AddOns.VR.Camera.ViewTypes;
 using Opsive.UltimateCharacterController.AddOns.VR.Character.Abilities.Items;
@@ -19,7 +20,7 @@ public class DemoTests
 
     public DemoTests()
     {
-        Opsive.Shared.Events.EventHandler.RegisterEvent<GameObject, string, bool>("OnStateChange", (gameObject, stateName, active) => states.Add(stateName + active));
+        EventHandler.RegisterEvent<GameObject, string, bool>("OnStateChange", (gameObject, stateName, active) => states.Add(stateName + active));
         scene = new DemoScene();
     }
 
@@ -103,7 +104,7 @@ public class DemoTests
     public void Menu()
     {
         var shown = new List<bool>();
-        Opsive.Shared.Events.EventHandler.RegisterEvent<bool>(scene.TwoHandCharacter, "OnShowUI", shown.Add);
+        EventHandler.RegisterEvent<bool>(scene.TwoHandCharacter, "OnShowUI", shown.Add);
         scene.Look(45);
         Input.Press(KeyCode.Escape);
         Engine.Frame();
@@ -147,6 +148,9 @@ public class DemoTests
         scene.Look(180);
         Engine.Frame();
         Assert.Same(scene.MovementButtons[2].gameObject, EventSystem.current.currentSelectedGameObject);
+        scene.Description.gameObject.AddComponent<Collider>().gameObject.layer = LayerMask.NameToLayer("UI");
+        Engine.Frame();
+        Assert.Null(EventSystem.current.currentSelectedGameObject);
     }
 
     [Fact]

@@ -33,9 +33,7 @@ namespace Opsive.UltimateCharacterController.AddOns.VR.Demo
             if (Physics.Raycast(m_Transform.position, m_Transform.forward, out hit, 10, 1 << m_UILayer, QueryTriggerInteraction.Ignore)) {
                 if (m_Button == null || m_Button.transform != hit.transform) {
                     m_Button = hit.transform.GetComponent<Button>();
-                    if (m_Button != null) {
-                        EventSystem.current.SetSelectedGameObject(m_Button.gameObject);
-                    }
+                    EventSystem.current.SetSelectedGameObject(m_Button != null ? m_Button.gameObject : null);
                 }
                 if (m_Button != null && pressed && !m_Pressed) {
                     // Simulate the press of the button.
